@@ -1,0 +1,49 @@
+using System.Collections.Generic;
+using System.Linq;
+using EVROTRA.JALLEBEX.PMS.Entities;
+
+namespace EVROTRA.JALLEBEX.PMS.DAL
+{
+    public class ProcessDataDAL
+    {
+        public List<ProcessObject> GetUserRecord(int userid)
+        {
+            using (MyDbContext db = new MyDbContext())
+            {
+                List<ProcessObject> z = db.ProcessData.Select(x => x).OrderBy(x => x.ProcessName).Where(x => x.UserId == userid).ToList();
+                return z;
+            }
+        }
+
+        public List<ImgObject> getImagesFromDb(int userid)
+        {
+           
+            using (MyDbContext db = new MyDbContext())
+            {
+
+                List<ImgObject> z = db.ImgData.Select(x => x).Where(x => x.UserID == userid).ToList();
+                return z;
+            }
+        }
+
+        public bool Insertimg(ImgObject img)
+        {
+            MyDbContext db = new MyDbContext();
+            db.ImgData.Add(img);
+            db.SaveChanges();
+            db.Dispose();
+            return true;
+        }
+
+        public bool Insertlist1(List<ProcessObject> lst)
+        {
+            MyDbContext context = new MyDbContext();
+            for (int i = 0; i < lst.Count; i++)
+            {
+                context.ProcessData.Add(lst[i]);
+            }
+            context.SaveChanges();
+            return true;
+        }
+    }
+}
