@@ -14,8 +14,11 @@ namespace EVROTRA.JALLEBEX.PMS.DAL
             {
                 var listclientrole = db.Roles.Where(x => x.RoleName == "Client").FirstOrDefault();
 
-                // If no "Client" role exists, listclientrole is null and this dereference throws
-                // rather than returning an empty list.
+                // With no "Client" role there are no clients.
+                if (listclientrole == null)
+                {
+                    return new List<UserObjects>();
+                }
                 List<EVROTRA.JALLEBEX.PMS.Entities.UserRoleObject> listclient = db.UserRole.Where(x => x.RoleID == listclientrole.RoleID).ToList();
 
                 List<UserObjects> lsuserobj = new List<UserObjects>();

@@ -28,21 +28,24 @@ namespace EVROTRA.JALLEBEX.PMS.DAL
 
         public bool Insertimg(ImgObject img)
         {
-            MyDbContext db = new MyDbContext();
-            db.ImgData.Add(img);
-            db.SaveChanges();
-            db.Dispose();
+            using (MyDbContext db = new MyDbContext())
+            {
+                db.ImgData.Add(img);
+                db.SaveChanges();
+            }
             return true;
         }
 
         public bool Insertlist1(List<ProcessObject> lst)
         {
-            MyDbContext context = new MyDbContext();
-            for (int i = 0; i < lst.Count; i++)
+            using (MyDbContext context = new MyDbContext())
             {
-                context.ProcessData.Add(lst[i]);
+                for (int i = 0; i < lst.Count; i++)
+                {
+                    context.ProcessData.Add(lst[i]);
+                }
+                context.SaveChanges();
             }
-            context.SaveChanges();
             return true;
         }
     }

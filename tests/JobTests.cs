@@ -204,6 +204,7 @@ namespace EVROTRA.JALLEBEX.PMS.DAL.Tests
         [Fact]
         public void ClientsAreTheUsersWithTheClientRole()
         {
+            Assert.Empty(new ComplexDAL().GetClient());
             new RoleDAL().checkroletableDAL();
             UserObjects ann = AddUser("ann");
             UserObjects bob = AddUser("bob");
