@@ -19,7 +19,7 @@ namespace EVROTRA.JALLEBEX.PMS.DAL
                 {
                     return new List<UserObjects>();
                 }
-                List<EVROTRA.JALLEBEX.PMS.Entities.UserRoleObject> listclient = db.UserRole.Where(x => x.RoleID == listclientrole.RoleID).ToList();
+                List<UserRoleObject> listclient = db.UserRole.Where(x => x.RoleID == listclientrole.RoleID).ToList();
 
                 List<UserObjects> lsuserobj = new List<UserObjects>();
                 foreach (UserRoleObject data in listclient)

@@ -17,7 +17,7 @@ namespace EVROTRA.JALLEBEX.PMS.DAL
                 db.Configurations.Add(csobj);
                 // The saved row count is ignored; this returns true whenever SaveChanges does not
                 // throw.
-                int num = db.SaveChanges();
+                db.SaveChanges();
                 return true;
             }
         }

@@ -204,7 +204,7 @@ namespace EVROTRA.JALLEBEX.PMS.DAL
             using (var dc = new MyDbContext())
             {
                 // Sorting on the nullable ParentGID puts groups with no parent first.
-                var list = dc.Group.OrderBy(a => a.ParentGID).ToList(); ;
+                var list = dc.Group.OrderBy(a => a.ParentGID).ToList();
                 return list;
             }
         }
@@ -213,7 +213,7 @@ namespace EVROTRA.JALLEBEX.PMS.DAL
             using (var dc = new MyDbContext())
             {
 
-                var g = dc.Group.Where(x => x.GID == gid).ToList(); ;
+                var g = dc.Group.Where(x => x.GID == gid).ToList();
                 return g;
             }
         }

@@ -21,7 +21,7 @@ namespace EVROTRA.JALLEBEX.PMS.DAL
             {
                 // Loads every row, active or not, so a table holding only deactivated permissions
                 // still counts as non-empty and is not reseeded.
-                List<PermissionObject> objTables = myDb.Permission.ToList<PermissionObject>();
+                List<PermissionObject> objTables = myDb.Permission.ToList();
                 if (objTables.Count == 0 || objTables == null)
                 {
                     // Insertion order matters: the role-permission seed and checkpermissionlist

@@ -19,7 +19,7 @@ namespace EVROTRA.JALLEBEX.PMS.DAL
         {
             using (MyDbContext myDb = new MyDbContext())
             {
-                List<RoleObject> objTables = myDb.Roles.ToList<RoleObject>();
+                List<RoleObject> objTables = myDb.Roles.ToList();
                 if (objTables.Count == 0 || objTables == null)
                 {
                     RoleObject role = new RoleObject();

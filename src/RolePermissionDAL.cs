@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Data.Entity;
-using Models = EVROTRA.JALLEBEX.PMS.Entities;
 namespace EVROTRA.JALLEBEX.PMS.DAL
 {
     /// <summary>
@@ -22,7 +21,7 @@ namespace EVROTRA.JALLEBEX.PMS.DAL
         {
             using (MyDbContext myDb = new MyDbContext())
             {
-                List<RolePermissionObject> objTables = myDb.RolePermission.ToList<RolePermissionObject>();
+                List<RolePermissionObject> objTables = myDb.RolePermission.ToList();
                 if (objTables.Count == 0 || objTables == null)
                 {
 

@@ -67,7 +67,7 @@ namespace EVROTRA.JALLEBEX.PMS.DAL
                 int roleid = ((from ur in db.UserRole
                                where ur.UserID == userid
                                && ur.IsActive == true
-                               select ur).Single<UserRoleObject>()).RoleID;
+                               select ur).Single()).RoleID;
                 return roleid;
             }
         }
@@ -83,7 +83,7 @@ namespace EVROTRA.JALLEBEX.PMS.DAL
             {
                 // Only the first row with this role id is deactivated; any other rows sharing the
                 // role stay active.
-                UserRoleObject badmin = db.UserRole.Where(x => x.RoleID == roleid).FirstOrDefault<UserRoleObject>();
+                UserRoleObject badmin = db.UserRole.Where(x => x.RoleID == roleid).FirstOrDefault();
                 if (badmin == null)
                 {
                     return false;
