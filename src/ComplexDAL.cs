@@ -12,14 +12,14 @@ namespace EVROTRA.JALLEBEX.PMS.DAL
         {
             using (MyDbContext db = new MyDbContext())
             {
-                var listclientrole = db.Roles.Where(x => x.RoleName == "Client").FirstOrDefault();
+                var clientrole = db.Roles.Where(x => x.RoleName == "Client").FirstOrDefault();
 
                 // With no "Client" role there are no clients.
-                if (listclientrole == null)
+                if (clientrole == null)
                 {
                     return new List<UserObjects>();
                 }
-                List<UserRoleObject> listclient = db.UserRole.Where(x => x.RoleID == listclientrole.RoleID).ToList();
+                List<UserRoleObject> listclient = db.UserRole.Where(x => x.RoleID == clientrole.RoleID).ToList();
 
                 List<UserObjects> lsuserobj = new List<UserObjects>();
                 foreach (UserRoleObject data in listclient)
@@ -59,10 +59,10 @@ namespace EVROTRA.JALLEBEX.PMS.DAL
         {
             using (MyDbContext db = new MyDbContext())
             {
-                List<UserGroupObject> llGroup = db.UserGroup.Where(x => x.GID == PGID).ToList();
+                List<UserGroupObject> llUserGroup = db.UserGroup.Where(x => x.GID == PGID).ToList();
 
                 List<UserObjects> listuserobj = new List<UserObjects>();
-                foreach (UserGroupObject data in llGroup)
+                foreach (UserGroupObject data in llUserGroup)
                 {
                     // Unlike GetClient, a missing user is not filtered out, so the list may
                     // contain nulls.

@@ -57,7 +57,7 @@ namespace EVROTRA.JALLEBEX.PMS.DAL
             for (int i = 0; i < templist.Count; i++)
             {
 
-                List<GroupObject> list = recursivecheckgroup(templist[i].GID, GroupList);
+                List<GroupObject> list = getChildGroups(templist[i].GID, GroupList);
                 if (list != null)
                 {
                     foreach (var item in list)
@@ -68,7 +68,7 @@ namespace EVROTRA.JALLEBEX.PMS.DAL
             }
             return templist;
         }
-        List<GroupObject> recursivecheckgroup(int ParentGid, List<GroupObject> list)
+        List<GroupObject> getChildGroups(int ParentGid, List<GroupObject> list)
         {
             List<GroupObject> templist = new List<GroupObject>();
             foreach (var item in list)
@@ -119,11 +119,11 @@ namespace EVROTRA.JALLEBEX.PMS.DAL
             using (MyDbContext dc = new MyDbContext())
             {
                 userlist = dc.UserGroup.Select(x => x).Where(x => x.UserID == uid).ToList();
-                foreach (UserGroupObject urobj in userlist)
+                foreach (UserGroupObject usergroupobj in userlist)
                 {
                     // First throws if a membership row points to a group that no longer exists.
-                    var temp = dc.Group.Select(x => x).Where(x => x.GID == urobj.GID).First();
-                    list.Add(temp);
+                    var group = dc.Group.Select(x => x).Where(x => x.GID == usergroupobj.GID).First();
+                    list.Add(group);
                 }
             }
             // Only groups in the user's list are searched, so a subgroup counts as covered only
@@ -138,10 +138,10 @@ namespace EVROTRA.JALLEBEX.PMS.DAL
             using (MyDbContext dc = new MyDbContext())
             {
                 userlist = dc.UserGroup.Select(x => x).Where(x => x.UserID == uid).ToList();
-                foreach (UserGroupObject urobj in userlist)
+                foreach (UserGroupObject usergroupobj in userlist)
                 {
-                    var temp = dc.Group.Select(x => x).Where(x => x.GID == urobj.GID).First();
-                    list.Add(temp);
+                    var group = dc.Group.Select(x => x).Where(x => x.GID == usergroupobj.GID).First();
+                    list.Add(group);
                 }
             }
             return list;
@@ -188,11 +188,11 @@ namespace EVROTRA.JALLEBEX.PMS.DAL
                 List<UserGroupObject> list = dc.UserGroup.Where(x => x.GID == PGID).ToList();
                 List<UserObjects> ulist = new List<UserObjects>();
                 UserObjects uobj;
-                foreach (var uid in list)
+                foreach (var usergroupobj in list)
                 {
                     // FirstOrDefault can add null to the result when a membership names a missing
                     // user.
-                    uobj = dc.User.Where(x => x.UserID == uid.UserID).FirstOrDefault();
+                    uobj = dc.User.Where(x => x.UserID == usergroupobj.UserID).FirstOrDefault();
                     ulist.Add(uobj);
                     
                 }

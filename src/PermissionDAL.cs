@@ -126,10 +126,10 @@ namespace EVROTRA.JALLEBEX.PMS.DAL
         /// Duplicate IDs in the input produce duplicate entries, and output order follows input
         /// order. Every result has IsActive set to true, whatever the stored row says.
         /// </summary>
-        private List<PermissionObject> checkpermissionlist(List<RolePermissionObject> permissionid)
+        private List<PermissionObject> checkpermissionlist(List<RolePermissionObject> rolepermissions)
         {
-            List<PermissionObject> permissionobjlits = new List<PermissionObject>();
-            foreach (RolePermissionObject per in permissionid)
+            List<PermissionObject> permissionobjlist = new List<PermissionObject>();
+            foreach (RolePermissionObject per in rolepermissions)
             {
                 
                 // Each branch builds a new object, so the caller receives entities that are not
@@ -141,7 +141,7 @@ namespace EVROTRA.JALLEBEX.PMS.DAL
                     pername.PermissionID = 1;
                     pername.PermissionName = "Create_New_User";
                     pername.IsActive = true;
-                    permissionobjlits.Add(pername);
+                    permissionobjlist.Add(pername);
                 }
                 else if (per.PermissionID == 2)
                 {
@@ -150,7 +150,7 @@ namespace EVROTRA.JALLEBEX.PMS.DAL
                     pername.PermissionID = 2;
                     pername.PermissionName = "Edit_User";
                     pername.IsActive = true;
-                    permissionobjlits.Add(pername);
+                    permissionobjlist.Add(pername);
                 }
                 else if (per.PermissionID ==3)
                 {
@@ -160,7 +160,7 @@ namespace EVROTRA.JALLEBEX.PMS.DAL
                     pername.PermissionID = 3;
                     pername.PermissionName = "Delete_User";
                     pername.IsActive = true;
-                    permissionobjlits.Add(pername);
+                    permissionobjlist.Add(pername);
 
                 }
                 else if (per.PermissionID == 4)
@@ -171,7 +171,7 @@ namespace EVROTRA.JALLEBEX.PMS.DAL
                     pername.PermissionID = 4;
                     pername.PermissionName = "Create_New_Group";
                     pername.IsActive = true;
-                    permissionobjlits.Add(pername);
+                    permissionobjlist.Add(pername);
 
                 }
                 else if (per.PermissionID == 5)
@@ -182,7 +182,7 @@ namespace EVROTRA.JALLEBEX.PMS.DAL
                     pername.PermissionID = 5;
                     pername.PermissionName = "View_Member_Data_In_Group";
                     pername.IsActive = true;
-                    permissionobjlits.Add(pername);
+                    permissionobjlist.Add(pername);
 
                 }
                 else if (per.PermissionID == 6)
@@ -191,7 +191,7 @@ namespace EVROTRA.JALLEBEX.PMS.DAL
                     pername.PermissionID = 6;
                     pername.PermissionName = "Delete_User_in_Group";
                     pername.IsActive = true;
-                    permissionobjlits.Add(pername);
+                    permissionobjlist.Add(pername);
 
                 }
                 else if (per.PermissionID == 7)
@@ -202,7 +202,7 @@ namespace EVROTRA.JALLEBEX.PMS.DAL
                     pername.PermissionID = 7;
                     pername.PermissionName = "Create_User_in_Group";
                     pername.IsActive = true;
-                    permissionobjlits.Add(pername);
+                    permissionobjlist.Add(pername);
 
                 }
                 else if (per.PermissionID == 8)
@@ -213,7 +213,7 @@ namespace EVROTRA.JALLEBEX.PMS.DAL
                     pername.PermissionID = 8;
                     pername.PermissionName = "View_Member_Profile";
                     pername.IsActive = true;
-                    permissionobjlits.Add(pername);
+                    permissionobjlist.Add(pername);
 
                 }
                 else if (per.PermissionID == 9)
@@ -224,7 +224,7 @@ namespace EVROTRA.JALLEBEX.PMS.DAL
                     pername.PermissionID = 9;
                     pername.PermissionName = "Create_Group_Inside_Group";
                     pername.IsActive = true;
-                    permissionobjlits.Add(pername);
+                    permissionobjlist.Add(pername);
 
                 }
                 else if (per.PermissionID == 10)
@@ -233,7 +233,7 @@ namespace EVROTRA.JALLEBEX.PMS.DAL
                     pername.PermissionID = 10;
                     pername.PermissionName = "Set_Permissions_Of_User";
                     pername.IsActive = true;
-                    permissionobjlits.Add(pername);
+                    permissionobjlist.Add(pername);
 
                 }
                 else if (per.PermissionID == 11)
@@ -244,7 +244,7 @@ namespace EVROTRA.JALLEBEX.PMS.DAL
                     pername.PermissionID = 11;
                     pername.PermissionName = "Update_Password_User";
                     pername.IsActive = true;
-                    permissionobjlits.Add(pername);
+                    permissionobjlist.Add(pername);
 
                 }
                 else if (per.PermissionID == 12)
@@ -253,7 +253,7 @@ namespace EVROTRA.JALLEBEX.PMS.DAL
                     pername.PermissionID = 12;
                     pername.PermissionName = "Update_Profile_User";
                     pername.IsActive = true;
-                    permissionobjlits.Add(pername);
+                    permissionobjlist.Add(pername);
 
                 }
                 else if (per.PermissionID == 13)
@@ -263,13 +263,13 @@ namespace EVROTRA.JALLEBEX.PMS.DAL
                     pername.PermissionID = 13;
                     pername.PermissionName = "CRUDS_Client";
                     pername.IsActive = true;
-                    permissionobjlits.Add(pername);
+                    permissionobjlist.Add(pername);
                 }
 
 
             }
             // An empty input list yields an empty list, not null.
-            return permissionobjlits;
+            return permissionobjlist;
         }
 
         /// <summary>
@@ -282,12 +282,12 @@ namespace EVROTRA.JALLEBEX.PMS.DAL
             {
                 // Find matches on the primary key and also returns rows that are already inactive,
                 // so deleting twice still returns true.
-                PermissionObject records = _myDbContext.Permission.Find(id);
-                if (records == null)
+                PermissionObject record = _myDbContext.Permission.Find(id);
+                if (record == null)
                 {
                     return false;
                 }
-                records.IsActive = false;
+                record.IsActive = false;
                 _myDbContext.SaveChanges();
                 return true;
             }

@@ -10,8 +10,8 @@ namespace EVROTRA.JALLEBEX.PMS.DAL
         {
             using (MyDbContext db = new MyDbContext())
             {
-                List<ProcessObject> z = db.ProcessData.Select(x => x).OrderBy(x => x.ProcessName).Where(x => x.UserId == userid).ToList();
-                return z;
+                List<ProcessObject> list = db.ProcessData.Select(x => x).OrderBy(x => x.ProcessName).Where(x => x.UserId == userid).ToList();
+                return list;
             }
         }
 
@@ -21,8 +21,8 @@ namespace EVROTRA.JALLEBEX.PMS.DAL
             using (MyDbContext db = new MyDbContext())
             {
 
-                List<ImgObject> z = db.ImgData.Select(x => x).Where(x => x.UserID == userid).ToList();
-                return z;
+                List<ImgObject> list = db.ImgData.Select(x => x).Where(x => x.UserID == userid).ToList();
+                return list;
             }
         }
 

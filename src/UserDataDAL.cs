@@ -60,8 +60,8 @@ namespace EVROTRA.JALLEBEX.PMS.DAL
         {
             using (MyDbContext db = new MyDbContext())
             {
-                List<UserObjects> z = db.User.Select(x => x).ToList();
-                return z;
+                List<UserObjects> list = db.User.Select(x => x).ToList();
+                return list;
             }
         }
 

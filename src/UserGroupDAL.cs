@@ -59,27 +59,27 @@ namespace EVROTRA.JALLEBEX.PMS.DAL
 
         public List<UserObjects> GetUserUsingUserGroupDAL(List<GroupObject> glist)
         {
-            List<UserGroupObject> allatach = new List<UserGroupObject>();
+            List<UserGroupObject> allusergroups = new List<UserGroupObject>();
             using (MyDbContext db = new MyDbContext())
             {
                 foreach (GroupObject group in glist)
                 {
-                    var reslt = db.UserGroup.Where(x => x.GID==group.GID).ToList();
+                    var result = db.UserGroup.Where(x => x.GID==group.GID).ToList();
                   
-                    if (reslt.Count>0)
+                    if (result.Count>0)
                     {
-                        allatach.AddRange(reslt);
+                        allusergroups.AddRange(result);
                     }
                 }
 
-                List<UserObjects> uselist = new List<UserObjects>();
+                List<UserObjects> userlist = new List<UserObjects>();
 
-                foreach (UserGroupObject usergroupobj in allatach )
+                foreach (UserGroupObject usergroupobj in allusergroups )
                 {
-                    var xx = db.User.Where(x => x.UserID == usergroupobj.UserID).FirstOrDefault();
-                    uselist.Add(xx);
+                    var user = db.User.Where(x => x.UserID == usergroupobj.UserID).FirstOrDefault();
+                    userlist.Add(user);
                 }
-                return uselist;
+                return userlist;
             }
         }
     }

@@ -83,12 +83,12 @@ namespace EVROTRA.JALLEBEX.PMS.DAL
             {
                 // Only the first row with this role id is deactivated; any other rows sharing the
                 // role stay active.
-                UserRoleObject badmin = db.UserRole.Where(x => x.RoleID == roleid).FirstOrDefault();
-                if (badmin == null)
+                UserRoleObject urobj = db.UserRole.Where(x => x.RoleID == roleid).FirstOrDefault();
+                if (urobj == null)
                 {
                     return false;
                 }
-                badmin.IsActive = false;
+                urobj.IsActive = false;
                 db.SaveChanges();
                 return true;
             }
